@@ -114,8 +114,7 @@ public class AudioManager : MonoBehaviour
         menuMusic.Stop();
         musicList = true;
         inGameMusic.loop = false;
-        // The int Range excludes its upper bound, so the last track is never the opening track.
-        counter = Random.Range(0, musics.Length - 1);
+        counter = Random.Range(0, musics.Length);
         inGameMusic.clip = musics[counter];
         inGameMusic.Play();
     }
