@@ -26,8 +26,8 @@ public static class Program
         try
         {
             Execute(words[0], words.Skip(1).ToArray());
-            // A new scene wakes and starts before the next command, as no input reaches it earlier.
-            if (Engine.Frame(0.02f)) Engine.Frame(0.02f);
+            // A new scene wakes, starts and runs its first frame before any input reaches it.
+            if (Engine.Frame(0.02f)) Engine.Run(0.04f);
         }
         catch (Exception e)
         {
