@@ -78,6 +78,10 @@ public class GameMenu : MonoBehaviour {
         {
             recoveryBtn.SetActive(false);
         }
+        else
+        {
+            recoveryBtn.SetActive(true);
+        }
     }
 
     void Update () {

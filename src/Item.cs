@@ -48,6 +48,7 @@ public class Item : MonoBehaviour {
 			else if (item == ItemObject.Ammo) {
 				
 				WeaponDescription[] guns = other.GetComponent<CharacterMotor>().Weapons;
+				bool picked = false;
 				//Отслеживаем массив слотов с оружием
 				foreach (WeaponDescription g in guns)
 				{
@@ -58,9 +59,13 @@ public class Item : MonoBehaviour {
 					if (gun.Name == ammo.ToString())
 					{
 						gun.Ammo += effect;
+						picked = true;
 						Destroy(gameObject);
 					}
 				}
+				// Without a matching gun the item stays and no pickup sound plays.
+				if (!picked)
+					return;
 			}
 
 			else

@@ -21,7 +21,7 @@ public class SavePoint : MonoBehaviour {
             if (PlayerPrefs.GetInt ("SavePoint", 0) < id) {
                 // Ammo is saved only when a new, higher checkpoint is reached.
                 PlayerPrefs.SetInt ("SavePoint", id);
-                other.GetComponent<PlayerAmmo>().SaveAmmo();
+                other.transform.root.GetComponent<PlayerAmmo>().SaveAmmo();
             }
             // Analytics fire each time the trigger is first crossed in a session, even for an
             // already saved checkpoint.

@@ -61,6 +61,11 @@ public class LevelTests
         Assert.Equal(1, PlayerPrefs.GetInt("SavePoint"));
         Play("load Level");
         Assert.Equal("(105, 0, 2)", GameObject.Find("Player").transform.position.ToString());
+        Load("Level");
+        new GameObject("Foot").AddComponent<Collider>().transform.SetParent(GameObject.Find("Player").transform);
+        Play("enter Save1 Foot");
+        Assert.Equal(1, PlayerPrefs.GetInt("SavePoint"));
+        Assert.Equal(90, PlayerPrefs.GetInt("Rifle"));
     }
 
     [Fact]
@@ -103,7 +108,7 @@ public class LevelTests
         Assert.Empty(Play("enter Medkit Player"));
         var motor = Get<CharacterMotor>("Player");
         motor.Weapons = motor.Weapons.Take(1).ToArray();
-        Assert.Equal(new[] { "play pickup" }, Play("enter SniperAmmo Player"));
+        Assert.Empty(Play("enter SniperAmmo Player"));
         Assert.NotNull(GameObject.Find("SniperAmmo"));
     }
 
