@@ -20,7 +20,7 @@ public class GameMenu : MonoBehaviour {
         PlayerPrefs.SetInt ("SavePoint", 0);
         // New game clears the checkpoint and saved ammo before reloading the scene.
         player.ResetAmmo();
-        if ((bool)AdsManager.Instance)
+        if (AdsManager.Instance)
         {
             AdsManager.Instance.ShowAds(0);
         }
@@ -32,7 +32,7 @@ public class GameMenu : MonoBehaviour {
         Time.timeScale = 1f;
         TPC.IsCrosshairEnabled = true;
         Analytics.CustomEvent("continue");
-        if ((bool)AdsManager.Instance)
+        if (AdsManager.Instance)
         {
             AdsManager.Instance.ShowAds();
         }

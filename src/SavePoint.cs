@@ -83,7 +83,7 @@ public class SavePoint : MonoBehaviour {
             GameObject player = GameObject.FindGameObjectWithTag ("Player");
             // Without a spawn point the checkpoint's own pose is used and the camera angle is
             // aligned to its yaw.
-            if (spawnPoint == false) {
+            if (!spawnPoint) {
                 player.transform.position = transform.position;
                 player.transform.rotation = transform.rotation;
                 FindObjectOfType<CoverShooter.ThirdPersonInput>().initAngle = Quaternion.Euler(0f, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
