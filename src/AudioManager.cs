@@ -17,7 +17,7 @@ public class AudioManager : MonoBehaviour
     public AudioClip demining;
     public AudioClip ignation;
     int counter;
-    bool inst;
+    bool resumePlaylist;
     /// <summary>
     /// Last instance to wake becomes the shared instance.
     /// </summary>
@@ -66,7 +66,7 @@ public class AudioManager : MonoBehaviour
             musicList = false;
             // Remembers that the playlist was playing so ExitMenu can restart it instead of
             // resuming the single clip.
-            inst = true;
+            resumePlaylist = true;
         }
         inGameMusic.Stop();
         menuMusic.clip = intro;
@@ -75,9 +75,9 @@ public class AudioManager : MonoBehaviour
 
     public void ExitMenu()
     {
-        if (inst)
+        if (resumePlaylist)
         {
-            inst = false;
+            resumePlaylist = false;
             PlayMusic();
         }
         else

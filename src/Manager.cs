@@ -28,22 +28,22 @@ public class Manager : MonoBehaviour
 		// both arrays need at least three entries.
 		if (PlayerPrefsX.GetBool ("Tutorial", true)) 
 		{
-			WeaponDescription[] thes = _motor.Weapons;
+			WeaponDescription[] weapons = _motor.Weapons;
 			_motor.Weapons = new WeaponDescription[2];
 			for (int i = 0; i < 2; i++) 
 			{
-				_motor.Weapons [i] = thes [i];
+				_motor.Weapons [i] = weapons [i];
 			}
-			thes [2].Item.gameObject.SetActive (false);
-			thes [2].Holster.gameObject.SetActive (false);
+			weapons [2].Item.gameObject.SetActive (false);
+			weapons [2].Holster.gameObject.SetActive (false);
 
-			AmmoBar[] ammos1 = _ammo.weaponBars;
+			AmmoBar[] bars = _ammo.weaponBars;
 			_ammo.weaponBars = new AmmoBar[2];
 			for (int i = 0; i < 2; i++) 
 			{
-				_ammo.weaponBars [i] = ammos1 [i];
+				_ammo.weaponBars [i] = bars [i];
 			}
-			ammos1 [2].gameObject.SetActive (false);
+			bars [2].gameObject.SetActive (false);
 
 		}
 		// SavePoint 0 is a fresh start with the briefing and menu music. 5 and 12 pick loop
